@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SetCameraRotation : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+		// The identity quaternion resets the main camera to no rotation at startup.
+		Camera.main.transform.rotation = new Quaternion (0, 0, 0, 1);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members: adds no behaviour when attached.
+/// </summary>
+public class SetWorlds : MonoBehaviour {
+	
+}
