@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CurrentWorldStarsNumber : MonoBehaviour {
 
-	GameObject worlds;
+	public GameObject worlds;
 
 	// Use this for initialization
 	void Start () 

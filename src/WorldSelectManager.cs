@@ -12,6 +12,22 @@ public class WorldSelectManager : MonoBehaviour {
 
 	void Start () {
 		int totalStarsNumber = 0;
+
+		// A first run has no save data: World 1 and its first level open, the rest locked, no boss
+		// level passed.
+		if (!PlayerPrefs.HasKey ("Worlds")) 
+		{
+			string lockedLevels = "";
+			for (int i = 1; i < 20; i++) lockedLevels += ",0=0";
+
+			PlayerPrefs.SetString ("Worlds", "1,0,0,0,0");
+			PlayerPrefs.SetString ("World1", "1=0" + lockedLevels);
+			for (int i = 1; i <= 5; i++) {
+				if (i > 1) PlayerPrefs.SetString ("World" + i, "0=0" + lockedLevels);
+				PlayerPrefs.SetString ("Level20_" + i, "00");
+			}
+		}
+
 		//get worlds data
 		unlockedWorlds = PlayerPrefs.GetString ("Worlds");
 		
