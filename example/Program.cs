@@ -71,7 +71,7 @@ public static class Program
 	}
 
 	// A touch that starts mid-screen, moves dx pixels over the given frames, then lifts.
-	static void Swipe(float dx, int frames)
+	public static void Swipe(float dx, int frames)
 	{
 		float x = Screen.width / 2f, y = Screen.height / 2f;
 		Host.Touch(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began });

@@ -58,6 +58,23 @@ public abstract class GameTest
 		Host.Run(1);
 	}
 
+	// Sends the fader's fade-out every frame until its scene is gone.
+	protected static void FadeOut(string method)
+	{
+		GameObject fader = Find("ScreenFader");
+		for (int frame = 0; frame < 300 && fader != null; frame++)
+		{
+			fader.SendMessage(method);
+			Host.Step();
+		}
+	}
+
+	protected static void TapAt(float x)
+	{
+		Host.TapScreen(new Vector2(x, 360));
+		Host.Step();
+	}
+
 	protected static string Log(Action act)
 	{
 		TextWriter console = Console.Out;
