@@ -114,8 +114,11 @@ public class RuleTests : GameTest
 		Save("Tutorial", "1");
 		Play(1, 2);
 		TapAt(1000);
-		Host.Run(16.1f);
+		Host.Run(12.1f);
 		BatteryScript battery = Get<BatteryScript>("Battery");
+		Assert.Equal(2, battery.lastBatteryBarIndex);
+		Assert.False(SoundManager.batteryLowSound.audio.isPlaying);
+		Host.Run(4);
 		Assert.Equal(1, battery.lastBatteryBarIndex);
 		Assert.True(SoundManager.batteryLowSound.audio.isPlaying);
 
