@@ -166,8 +166,12 @@ public static class Scenes
 		for (int i = 1; i <= 6; i++) Text("Digit" + i, counter);
 		counter.AddComponent<DistanceCounter>();
 
-		foreach (string holder in new[] { "TurnLeftTutorialClickHolder", "TurnRightTutorialClickHolder" })
-			Animated("Click", Make(holder, null, 0, 3, 0, "Tutorial")).transform.parent.gameObject.AddComponent<TutorialScaleAndPositioning>();
+		foreach (string name in new[] { "TurnLeftTutorialClickHolder", "TurnRightTutorialClickHolder" })
+		{
+			GameObject holder = Make(name, null, 0, 3, 0, "Tutorial");
+			Animated("Click", holder);
+			holder.AddComponent<TutorialScaleAndPositioning>();
+		}
 		Animated("Popup", Make("TutorialStarHolder", null, 0, 0, 0, "Tutorial"));
 
 		LevelManager manager = Make("LevelManager").AddComponent<LevelManager>();

@@ -67,7 +67,6 @@ namespace UnityEngine
 		// Instantiate copies it in.
 		public static GameObject Prefab(GameObject root)
 		{
-			root.prefab = true;
 			foreach (Transform t in root.transform.GetComponentsInChildren<Transform>())
 				objects.Remove(t.gameObject);
 			return root;
@@ -200,18 +199,19 @@ namespace UnityEngine
 		// Each pair of colliders that starts to overlap, one a trigger and a Rigidbody on one side.
 		static void Triggers()
 		{
-			List<BoxCollider> boxes = new List<BoxCollider>();
+			List<(BoxCollider box, Rigidbody body)> boxes = new List<(BoxCollider, Rigidbody)>();
 			foreach (GameObject g in Active())
-				foreach (Component c in g.components)
-					if (c is BoxCollider && ((BoxCollider)c).enabled && Alive(g)) boxes.Add((BoxCollider)c);
+				if (Alive(g))
+					foreach (Component c in g.components)
+						if (c is BoxCollider && ((BoxCollider)c).enabled) boxes.Add(((BoxCollider)c, Body((Collider)c)));
 
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					BoxCollider a = boxes[i], b = boxes[j];
-					if ((!a.isTrigger && !b.isTrigger) || Body(a) == Body(b) || !Overlap(a, b)) continue;
+					BoxCollider a = boxes[i].box, b = boxes[j].box;
+					if ((!a.isTrigger && !b.isTrigger) || boxes[i].body == boxes[j].body || !Overlap(a, b)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) entered.Add((a, b));
 				}
@@ -225,9 +225,9 @@ namespace UnityEngine
 
 		static Rigidbody Body(Collider c)
 		{
-			for (Transform t = c.transform; t != null; t = t.parent)
-				if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-			return null;
+			Rigidbody body = null;
+			for (Transform t = c.transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody>();
+			return body;
 		}
 
 		static bool Overlap(BoxCollider a, BoxCollider b)

@@ -35,7 +35,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool kept, prefab, dying, active = true;
+		internal bool kept, dying, active = true;
 		public string tag = "Untagged";
 
 		public GameObject(string name)
