@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The battery display: each child is a bar. While the game runs one bar goes off every
-/// bateryLevelLossTime seconds; lastBatteryBarIndex is the number of bars still lit, and 0 is
-/// game over for LevelManager.
+/// bateryLevelLossTime seconds until the finish or a crash; lastBatteryBarIndex is the number of
+/// bars still lit, and 0 is game over for LevelManager.
 /// </summary>
 public class BatteryScript : MonoBehaviour
 {
@@ -11,13 +11,15 @@ public class BatteryScript : MonoBehaviour
 	public float bateryLevelLossTime;
 
 	float timer;
+	CarMovement car;
 
 	void Start () {
+		car = GameObject.FindGameObjectWithTag ("Player").GetComponent<CarMovement> ();
 		Recharge ();
 	}
 
 	void Update () {
-		if (!GlobalVariables.gameStarted || GlobalVariables.gamePaused || lastBatteryBarIndex == 0) return;
+		if (!GlobalVariables.gameStarted || GlobalVariables.gamePaused || lastBatteryBarIndex == 0 || GlobalVariables.finish || car.dead) return;
 
 		timer += Time.deltaTime;
 		if (timer >= bateryLevelLossTime) {

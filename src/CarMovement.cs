@@ -29,6 +29,7 @@ public class CarMovement : MonoBehaviour
 		startPosition_z = transform.position.z;
 		anim = transform.GetChild (0).GetComponent<Animator> ();
 		battery = GameObject.Find ("Battery");
+		if (SoundManager.sound) SoundManager.carEngineSound.audio.Play ();
 	}
 
 	void Update () {

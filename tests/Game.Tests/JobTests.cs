@@ -106,6 +106,7 @@ public class JobTests : GameTest
 		BatteryScript battery = Get<BatteryScript>("Battery");
 
 		Host.Run(8.5f);
+		Assert.True(SoundManager.carEngineSound.audio.isPlaying);
 		Assert.Equal(1, LevelManager.starsCollected);
 		Assert.Equal(3, battery.lastBatteryBarIndex);
 		Assert.False(battery.transform.GetChild(3).GetComponent<SpriteRenderer>().enabled);
@@ -128,6 +129,7 @@ public class JobTests : GameTest
 		Save("Tutorial", "1");
 		Play(1, 1);
 		Finish(3);
+		int bars = Get<BatteryScript>("Battery").lastBatteryBarIndex;
 		Assert.StartsWith("1=3,1=0,0=0", PlayerPrefs.GetString("World1"));
 		Assert.True(Get<CameraEndLevelRotation>("Main Camera").enabled);
 		Assert.False(Car.enabled);
@@ -138,6 +140,7 @@ public class JobTests : GameTest
 		Assert.True(Get<ParticleSystem>("Fireworks").isPlaying);
 		Assert.Equal(GlobalVariables.driveDistance.ToString(), Text(Find("FinishLevelPopup"), 0));
 		Assert.True(Camera.main.transform.rotation.y > 0.5f);
+		Assert.Equal(bars, Get<BatteryScript>("Battery").lastBatteryBarIndex);
 	}
 
 	[Theory]
