@@ -119,15 +119,15 @@ public class Swipe : MonoBehaviour {
 					} else {
 						// Slow releases snap to the nearest world, with boundaries halfway between
 						// the 8.5 unit stops.
-						if (transform.position.x <= 0f && transform.position.x >= -4.24f) {
+						if (transform.position.x <= 0f && transform.position.x > -4.25f) {
 							GetComponent<SlideWorlds>().worldIndex = 1;
-						} else if (transform.position.x <= -4.25f && transform.position.x >= -12.74f) {
+						} else if (transform.position.x <= -4.25f && transform.position.x > -12.75f) {
 							GetComponent <SlideWorlds>().worldIndex = 2;
-						} else if (transform.position.x <= -12.75f && transform.position.x >= -21.24f) {
+						} else if (transform.position.x <= -12.75f && transform.position.x > -21.25f) {
 							GetComponent <SlideWorlds>().worldIndex = 3;
-						} else if (transform.position.x <= -21.25f && transform.position.x >= -29.74f) {
+						} else if (transform.position.x <= -21.25f && transform.position.x > -29.75f) {
 							GetComponent <SlideWorlds>().worldIndex = 4;
-						} else if (transform.position.x <= -29.74f && transform.position.x >= -34) {
+						} else if (transform.position.x <= -29.75f && transform.position.x >= -34) {
 							GetComponent <SlideWorlds>().worldIndex = 5;
 						}
 					}	
