@@ -76,19 +76,19 @@ public class FinishLevel : MonoBehaviour
 			// stops a second unlock.
 			if (
 				PlayerPrefs.GetString ("World1").Split (',') [19].Split ('=') [0] == "1"
-				&& CountTotalStars () >= 35
+				&& CountTotalStars () >= GlobalVariables.worldRequirements_2
 				&& PlayerPrefs.GetString ("Level20_1") == "10") {
 				PlayerPrefs.SetString ("Level20_1", "11");
 				
 				// open next world
-				string worldPref2 = PlayerPrefs.GetString ("World2");
-				string[] list2 = worldPref2.Split (',');
+				string nextWorldPref = PlayerPrefs.GetString ("World2");
+				string[] nextWorldList = nextWorldPref.Split (',');
 				// Only a still-locked first level is rewritten, so stars already earned there are
 				// kept.
-				if (list2 [0].Split ('=') [0] == "0")
-					list2 [0] = "1=0";
-				string newWorld0 = string.Join (",", list2);
-				PlayerPrefs.SetString ("World2", newWorld0);
+				if (nextWorldList [0].Split ('=') [0] == "0")
+					nextWorldList [0] = "1=0";
+				string newNextWorld = string.Join (",", nextWorldList);
+				PlayerPrefs.SetString ("World2", newNextWorld);
 				
 				// save world status
 				if (worldPref [1] == "0")
@@ -115,17 +115,17 @@ public class FinishLevel : MonoBehaviour
 		case 1:
 			if (
 				PlayerPrefs.GetString ("World2").Split (',') [19].Split ('=') [0] == "1"
-				&& CountTotalStars () >= 75
+				&& CountTotalStars () >= GlobalVariables.worldRequirements_3
 				&& PlayerPrefs.GetString ("Level20_2") == "10") {
 				PlayerPrefs.SetString ("Level20_2", "11");
 				
 				// open next world
-				string worldPref2 = PlayerPrefs.GetString ("World3");
-				string[] list2 = worldPref2.Split (',');
-				if (list2 [0].Split ('=') [0] == "0")
-					list2 [0] = "1=0";
-				string newWorld0 = string.Join (",", list2);
-				PlayerPrefs.SetString ("World3", newWorld0);
+				string nextWorldPref = PlayerPrefs.GetString ("World3");
+				string[] nextWorldList = nextWorldPref.Split (',');
+				if (nextWorldList [0].Split ('=') [0] == "0")
+					nextWorldList [0] = "1=0";
+				string newNextWorld = string.Join (",", nextWorldList);
+				PlayerPrefs.SetString ("World3", newNextWorld);
 				
 				// save world status
 				if (worldPref [2] == "0")
@@ -153,17 +153,17 @@ public class FinishLevel : MonoBehaviour
 		case 2:
 			if (
 				PlayerPrefs.GetString ("World3").Split (',') [19].Split ('=') [0] == "1"
-				&& CountTotalStars () >= 135
+				&& CountTotalStars () >= GlobalVariables.worldRequirements_4
 				&& PlayerPrefs.GetString ("Level20_3") == "10") {
 				PlayerPrefs.SetString ("Level20_3", "11");
 				
 				// open next world
-				string worldPref2 = PlayerPrefs.GetString ("World4");
-				string[] list2 = worldPref2.Split (',');
-				if (list2 [0].Split ('=') [0] == "0")
-					list2 [0] = "1=0";
-				string newWorld0 = string.Join (",", list2);
-				PlayerPrefs.SetString ("World4", newWorld0);
+				string nextWorldPref = PlayerPrefs.GetString ("World4");
+				string[] nextWorldList = nextWorldPref.Split (',');
+				if (nextWorldList [0].Split ('=') [0] == "0")
+					nextWorldList [0] = "1=0";
+				string newNextWorld = string.Join (",", nextWorldList);
+				PlayerPrefs.SetString ("World4", newNextWorld);
 				
 				// save world status
 				if (worldPref [3] == "0")
@@ -191,17 +191,17 @@ public class FinishLevel : MonoBehaviour
 		case 3:
 			if (
 				PlayerPrefs.GetString ("World4").Split (',') [19].Split ('=') [0] == "1"
-				&& CountTotalStars () >= 185
+				&& CountTotalStars () >= GlobalVariables.worldRequirements_5
 				&& PlayerPrefs.GetString ("Level20_4") == "10") {
 				PlayerPrefs.SetString ("Level20_4", "11");
 				
 				// open next world
-				string worldPref2 = PlayerPrefs.GetString ("World5");
-				string[] list2 = worldPref2.Split (',');
-				if (list2 [0].Split ('=') [0] == "0")
-					list2 [0] = "1=0";
-				string newWorld0 = string.Join (",", list2);
-				PlayerPrefs.SetString ("World5", newWorld0);
+				string nextWorldPref = PlayerPrefs.GetString ("World5");
+				string[] nextWorldList = nextWorldPref.Split (',');
+				if (nextWorldList [0].Split ('=') [0] == "0")
+					nextWorldList [0] = "1=0";
+				string newNextWorld = string.Join (",", nextWorldList);
+				PlayerPrefs.SetString ("World5", newNextWorld);
 				
 				// save world status
 				if (worldPref [4] == "0")
