@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Pathtest : MonoBehaviour {
 
-	public Pathtest()
-	{
-	}
-
 	// Update is called once per frame
 	void Update () 
 	{

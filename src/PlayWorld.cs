@@ -21,7 +21,7 @@ public class PlayWorld : MonoBehaviour {
 
 	void OnMouseDown() {
 		fingerStartTime = Time.time;
-		fingerStartPos = (Vector2)Input.mousePosition;
+		fingerStartPos = Input.mousePosition;
 		
 		pressed = true;
 

@@ -6,6 +6,6 @@ public class SetCameraRotation : MonoBehaviour
 	void Start () 
 	{
 		// The identity quaternion resets the main camera to no rotation at startup.
-		Camera.main.transform.rotation = new Quaternion (0, 0, 0, 1);
+		Camera.main.transform.rotation = Quaternion.identity;
 	}
 }
