@@ -1,4 +1,4 @@
-// The rules and branches that the jobs rest on.
+// The rules and branches that play rests on.
 using UnityEngine;
 using Xunit;
 

@@ -1,10 +1,10 @@
-// One test for each job of the game (../shared/jobs.md), through the scenes as the game joins them.
+// One test for each thing the game does, through the scenes as the game joins them.
 using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void TitleSeedsSoundPrefsPlaysThemeAndFadesOutToWorldSelect()
